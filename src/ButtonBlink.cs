@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using System;
 
 [System.Serializable]
@@ -9,6 +10,16 @@ public class ButtonBlink : MonoBehaviour {
 	private float Timer;
 	
 	public virtual void Start() {
+	}
+
+	public virtual void Update () {
+		Timer += Time.deltaTime;
+		if (Timer > BlinkPeriod) Timer -= BlinkPeriod;
+		Image theimage = GetComponent(typeof(Image)) as Image;
+		if (Timer < HighlightPeriod)
+			theimage.color = new Color (theimage.color.r,theimage.color.g,theimage.color.b,	1);
+		else
+			theimage.color = new Color (theimage.color.r,theimage.color.g,theimage.color.b,	0.5f);
 	}
 
 	public virtual void Main() {
