@@ -34,7 +34,7 @@ public static class Program {
 
 	static void Command (string[] w) {
 		GameObject g = w.Length > 1 ? GameObject.Find(w[1]) : null;
-		if (w.Length == 0 || w[0].StartsWith("#")) return;
+		if (w.Length == 0) return;
 		else if (w[0] == "wait" && w.Length == 2) Wait(F(w[1]));
 		else if (w[0] == "key" && w.Length == 2 && (w[1] == "Jump" || Enum.IsDefined(typeof(KeyCode), w[1]))) Input.Press(w[1]);
 		else if (w[0] == "axis" && w.Length == 3) Input.SetAxis(F(w[1]), F(w[2]));

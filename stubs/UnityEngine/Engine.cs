@@ -44,7 +44,8 @@ namespace UnityEngine {
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			GL.lines.Clear();
-			MonoBehaviour[] scripts = Scripts().ToArray();
+			Gizmos.spheres.Clear();
+			MonoBehaviour[] scripts = Scripts();
 			foreach (MonoBehaviour s in scripts.Where(s => !s.started)) {
 				s.started = true;
 				Call(s, "Start");
@@ -59,8 +60,8 @@ namespace UnityEngine {
 			if (nextLevel != null) Load(nextLevel);
 		}
 
-		static IEnumerable<MonoBehaviour> Scripts () {
-			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToList();
+		static MonoBehaviour[] Scripts () {
+			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToArray();
 		}
 		static bool Running (MonoBehaviour s) { return s.started && s && s.enabled && s.gameObject.activeInHierarchy; }
 
