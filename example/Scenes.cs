@@ -32,6 +32,9 @@ public static class Scenes {
 
 	static T C<T> (GameObject g) { return g.GetComponent<T>(); }
 
+	// The statistics Texts that the menu and the pause panel show.
+	static readonly string[] texts = { "ScoreText", "CampsKilledText", "SoldjersKilledText", "GasTrucksKilledText", "TrucksKilledText" };
+
 	static void Splash (bool ad) {
 		RawImage logo = C<RawImage>(UI("LogoImage", null, 400, 240, typeof(RawImage)));
 		logo.color = new Color(1, 1, 1, 0);
@@ -79,7 +82,6 @@ public static class Scenes {
 		stats.wpslot5 = C<Image>(UI("Slot5Image", canvas, 720, 290, typeof(Image)));
 		stats.wpslot6 = C<Image>(UI("Slot6Image", canvas, 720, 260, typeof(Image)));
 		stats.wpslot5.color = stats.wpslot6.color = new Color(1, 1, 1, 0.3f);
-		string[] texts = { "ScoreText", "CampsKilledText", "SoldjersKilledText", "GasTrucksKilledText", "TrucksKilledText" };
 		for (int i = 0; i < texts.Length; i++) UI(texts[i], canvas, 80, 200 - i * 25, typeof(Text));
 		UI("RankImage", canvas, 80, 260, typeof(RawImage));
 		UI("NextRankSlider", canvas, 80, 230, typeof(Slider));
@@ -193,8 +195,8 @@ public static class Scenes {
 		cross.SetActive(false);
 		C<Shooting>(player).ACross = cross;
 		C<ModeIndic>(UI("ModeText", hud, 400, 60, typeof(Text), typeof(ModeIndic))).AimingCross = cross;
-		foreach (string name in new[] { "MissionSlider", "HealthSlider" }) {
-			GameObject s = UI(name, hud, name == "MissionSlider" ? 250 : 550, 20, typeof(Slider), name == "MissionSlider" ? typeof(MissionSliderScript) : typeof(HealthSliderScript), typeof(SliderHandleBlink));
+		foreach (var (name, x, script) in new[] { ("MissionSlider", 250, typeof(MissionSliderScript)), ("HealthSlider", 550, typeof(HealthSliderScript)) }) {
+			GameObject s = UI(name, hud, x, 20, typeof(Slider), script, typeof(SliderHandleBlink));
 			C<Slider>(s).handleRect = C<RectTransform>(UI("Handle", s, 0, 0, typeof(Image)));
 			C<Slider>(s).onValueChanged.AddListener(v => C<SliderHandleBlink>(s).ShowHandle());
 		}
@@ -225,7 +227,6 @@ public static class Scenes {
 		C<MapRepresent>(map).routelineMat = new Material();
 
 		GameObject panel = UI("PausePanel", UI("PauseCanvas", null, 0, 0, typeof(CanvasScaler), typeof(CanvasScalerScript)), 400, 240, typeof(StatisticsInPauseIndication));
-		string[] texts = { "ScoreText", "CampsKilledText", "SoldjersKilledText", "GasTrucksKilledText", "TrucksKilledText" };
 		for (int i = 0; i < texts.Length; i++) UI(texts[i], panel, 0, 60 - i * 25, typeof(Text));
 		panel.SetActive(false);
 		GamePauseMenu pause = C<GamePauseMenu>(Make("PauseMenu", null, 0, 0, 0, typeof(GamePauseMenu)));
