@@ -84,7 +84,7 @@ public static class Scenes {
 		stats.wpslot5.color = stats.wpslot6.color = new Color(1, 1, 1, 0.3f);
 		for (int i = 0; i < texts.Length; i++) UI(texts[i], canvas, 80, 200 - i * 25, typeof(Text));
 		UI("RankImage", canvas, 80, 260, typeof(RawImage));
-		UI("NextRankSlider", canvas, 80, 230, typeof(Slider));
+		C<Slider>(UI("NextRankSlider", canvas, 80, 230, typeof(Slider))).maxValue = 250;
 		UI("StartButton", canvas, 720, 40, typeof(Image), typeof(ButtonBlink), typeof(StartGameCommand));
 		UI("ExitButton", canvas, 80, 40, typeof(Image), typeof(ExitCommand));
 	}
