@@ -61,11 +61,10 @@ public class MenuTests : Game {
 			if (rank < 10) Assert.False(list.wptoggles[11 + rank].interactable);
 			Assert.Equal(limit >= 5 ? 1 : 0.3f, Find<Image>("Slot5Image").color.a, 2);
 			Assert.Equal(limit == 6 ? 1 : 0.3f, Find<Image>("Slot6Image").color.a, 2);
-			Slider bar = Find<Slider>("NextRankSlider");
-			if (score == 249) Assert.Equal((0f, 250f, 249f), (bar.minValue, bar.maxValue, bar.value));
+			Slider next = Find<Slider>("NextRankSlider");
+			if (score == 249) Assert.Equal((0f, 250f, 249f), (next.minValue, next.maxValue, next.value));
+			if (rank == 10) Assert.Equal((0f, 1f, 1f), (next.minValue, next.maxValue, next.value));
 		}
-		Slider next = Find<Slider>("NextRankSlider");
-		Assert.Equal((0f, 1f, 1f), (next.minValue, next.maxValue, next.value));
 	}
 
 	static string Route () { return string.Join(",", Enumerable.Range(1, 6).Select(i => Find<Text>("Slot" + i).text).Where(t => t != "")); }
