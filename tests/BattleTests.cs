@@ -84,6 +84,10 @@ public class BattleTests : Game {
 		Assert.Equal(2, switcher.WPindex);
 		Wait(1);
 		Assert.Equal("WP3", Find<Text>("WPName").text);
+		foreach (var (slot, wp) in new[] { (1, -1), (2, 3) }) PlayerPrefs.SetInt("Waypoint" + slot, wp);
+		Load("BattleScene");
+		Frame();
+		Assert.Equal(3, Find<WaypointSwitch>("MapImage").WPindex);
 	}
 
 	[Fact]

@@ -77,6 +77,7 @@ public class WaypointSwitch : MonoBehaviour
 		if (!found) wpnums[0]=0;
 		
 		Rindex=0;
+		while (wpnums[Rindex] == - 1) Rindex++;
 		
 		WPindex=wpnums[Rindex];
 		hflt.SetStartingPoint(WPindex);
