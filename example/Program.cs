@@ -26,7 +26,9 @@ public static class Program {
 	public static void Main () {
 		Start("PlayerPrefs.txt");
 		string line;
-		while (!Engine.quitting && (line = Console.ReadLine()) != null) Command(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+		while (!Engine.quitting && (line = Console.ReadLine()) != null)
+			try { Command(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
+			catch (Exception e) when (e is FormatException || e is OverflowException) { Console.WriteLine("not a number: " + line); }
 		Console.WriteLine(Engine.quitting ? "quit" : "end of input");
 	}
 

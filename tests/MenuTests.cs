@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -125,6 +127,11 @@ public class MenuTests : Game {
 		Frame();
 		Find("ExitButton").SendMessage("ExitGame", SendMessageOptions.DontRequireReceiver);
 		Assert.True(Engine.quitting);
+		StringWriter output = new StringWriter();
+		Console.SetIn(new StringReader("wait x\nwait 2.2\nclick ExitButton ExitGame\n"));
+		Console.SetOut(output);
+		Program.Main();
+		Assert.EndsWith("quit", output.ToString().Trim());
 	}
 
 	[Fact]
