@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class CameraShootingEffect : MonoBehaviour {
 
-	private UnityStandardAssets.ImageEffects.BlurOptimized bulrEffect;
+	private UnityStandardAssets.ImageEffects.BlurOptimized blurEffect;
 	
 	private float timer = 0;
 	private float timerNoise = 0;
@@ -20,7 +20,7 @@ public class CameraShootingEffect : MonoBehaviour {
 	
 	public virtual void Start ()
 	{
-		bulrEffect = GetComponent(typeof (UnityStandardAssets.ImageEffects.BlurOptimized)) as UnityStandardAssets.ImageEffects.BlurOptimized;
+		blurEffect = GetComponent(typeof (UnityStandardAssets.ImageEffects.BlurOptimized)) as UnityStandardAssets.ImageEffects.BlurOptimized;
 	}
 	
 	public virtual void Shoot() {
@@ -41,11 +41,11 @@ public class CameraShootingEffect : MonoBehaviour {
 			timer-=Time.deltaTime;
 			if (timer<0) {
 				shoot = false;
-				if (bulrEffect) bulrEffect.blurSize = 0;
+				if (blurEffect) blurEffect.blurSize = 0;
 				timer = 0;
 			}
 			if (shoot) 
-				if (bulrEffect) bulrEffect.blurSize = MaxSize * timer / Period;
+				if (blurEffect) blurEffect.blurSize = MaxSize * timer / Period;
 		}
 		
 		if (timerNoise>0){

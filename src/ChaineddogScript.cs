@@ -24,12 +24,12 @@ public class ChaineddogScript : MonoBehaviour {
 	}
 	
 	public  virtual void GoToAnchor() {
-		Vector3 vectorToTarget = Anchor.transform.position -  transform.position;
-		if (vectorToTarget.sqrMagnitude <= RMin*RMin) return;
-		float angle = Mathf.Atan2(vectorToTarget.x, vectorToTarget.z) * 57.3f;
-		float num = Mathf.LerpAngle(angle, transform.eulerAngles.y, 1 / (1 + 0.5f * Time.deltaTime));
+		Vector3 vectorToAnchor = Anchor.transform.position -  transform.position;
+		if (vectorToAnchor.sqrMagnitude <= RMin*RMin) return;
+		float angle = Mathf.Atan2(vectorToAnchor.x, vectorToAnchor.z) * 57.3f;
+		float newdir = Mathf.LerpAngle(angle, transform.eulerAngles.y, 1 / (1 + 0.5f * Time.deltaTime));
 		Vector3 temp = transform.eulerAngles;
-		float num2 = temp.y = num;
+		float num2 = temp.y = newdir;
 		Vector3 screenpos = transform.eulerAngles = temp;
 		transform.Translate(0, 0, V * Time.deltaTime);
 	}
@@ -38,9 +38,9 @@ public class ChaineddogScript : MonoBehaviour {
 		Vector3 vectorToTarget = Target.transform.position -  transform.position;
 		if (vectorToTarget.sqrMagnitude <= RMin*RMin) return;
 		float angle = Mathf.Atan2(vectorToTarget.x, vectorToTarget.z) * 57.3f;
-		float num = Mathf.LerpAngle(angle, transform.eulerAngles.y, 1 / (1 + 0.5f * Time.deltaTime));
+		float newdir = Mathf.LerpAngle(angle, transform.eulerAngles.y, 1 / (1 + 0.5f * Time.deltaTime));
 		Vector3 temp = transform.eulerAngles;
-		float num2 = temp.y = num;
+		float num2 = temp.y = newdir;
 		Vector3 screenpos = transform.eulerAngles = temp;
 		transform.Translate(0, 0, V * Time.deltaTime);
 	}

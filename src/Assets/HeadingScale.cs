@@ -27,9 +27,9 @@ public class HeadingScale : MonoBehaviour {
 
 		float x = (Player.transform.rotation.eulerAngles.y+45)*45/28350;// привести к размеру шкалы
 
-        Rect tempspeedimage = Scale.uvRect;
-        tempspeedimage.x = x;//смещение в текстуре
-        Scale.uvRect = tempspeedimage;
+        Rect tempuvrect = Scale.uvRect;
+        tempuvrect.x = x;//смещение в текстуре
+        Scale.uvRect = tempuvrect;
 
 		yangle= Player.transform.rotation.eulerAngles.y - Sight.rotation.eulerAngles.y;
 		if (yangle< -180) yangle+= 360;

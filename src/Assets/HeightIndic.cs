@@ -4,13 +4,13 @@ using UnityEngine.UI;
 [System.Serializable]
 public class HeightIndic : MonoBehaviour {
 
-	Transform palyer;
+	Transform player;
 	Text thetext;
 
 	// Use this for initialization
 	public virtual void Start () {
 
-		palyer = GameObject.Find("Player").transform;
+		player = GameObject.Find("Player").transform;
 		thetext = GetComponent(typeof(Text)) as Text;
 	
 	}
@@ -18,7 +18,7 @@ public class HeightIndic : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 	
-		int rh = (int) (palyer.position.y*3.281f/5);
+		int rh = (int) (player.position.y*3.281f/5);
 		thetext.text = (rh*5).ToString("000");
 	}
 }

@@ -12,7 +12,7 @@ public class HelicopterFlight : MonoBehaviour {
 	public float  V; //forward velocity
 	public float H = 100;
 	public float WaypointDistance;
-	public float WaypointDrection;
+	public float WaypointDirection;
 	public int FlightMode;
 
     public virtual void Start() {
@@ -50,9 +50,9 @@ public class HelicopterFlight : MonoBehaviour {
 		vgiven = Vroute;
 		hdggiven = targetdir;
 		
-		WaypointDrection = transform.eulerAngles.y - hdggiven;
-		if (WaypointDrection > 180) WaypointDrection-=360;
-		if (WaypointDrection < -180) WaypointDrection+= 360;
+		WaypointDirection = transform.eulerAngles.y - hdggiven;
+		if (WaypointDirection > 180) WaypointDirection-=360;
+		if (WaypointDirection < -180) WaypointDirection+= 360;
 
 		FlightMode = 0;
 
@@ -74,7 +74,7 @@ public class HelicopterFlight : MonoBehaviour {
 		if (hdgerr > 10) hdgerr=10;
 		if (hdgerr < -10) hdgerr=-10;
 
-		if (FlightMode ==1 && Mathf.Abs(90-WaypointDrection)<20) FlightMode = 2;
+		if (FlightMode ==1 && Mathf.Abs(90-WaypointDirection)<20) FlightMode = 2;
 
 		//bank controll
 		float newbank = Mathf.LerpAngle(hdgerr*0.1f, transform.eulerAngles.z, 1/(1+0.2f*Time.deltaTime));

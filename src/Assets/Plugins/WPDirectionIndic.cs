@@ -20,9 +20,9 @@ public class WPDirectionIndic : MonoBehaviour
 	public virtual void Update()
 	{
 		{
-		int temp=(int)(hflt.WaypointDrection/5);
+		int temp=(int)(hflt.WaypointDirection/5);
 		thetext.text=(temp*5).ToString("000")+"°";
-		hdgscale.GivenRelativeCourse=90-hflt.WaypointDrection;
+		hdgscale.GivenRelativeCourse=90-hflt.WaypointDirection;
 		}
 	}
 }

@@ -55,8 +55,8 @@ public class WaypointSwitch : MonoBehaviour
 		Timer=Delay;
 		var i=0;
 		int alpha=1;
-		Color myNewAlphaColor1 =new Color((MapImage.GetComponent(typeof(RawImage)) as RawImage).color.r,(MapImage.GetComponent(typeof(RawImage)) as RawImage).color.g,(MapImage.GetComponent(typeof(RawImage)) as RawImage).color.b, alpha);
-		(MapImage.GetComponent(typeof(RawImage)) as RawImage).color=myNewAlphaColor1;
+		Color myNewAlphaColor =new Color((MapImage.GetComponent(typeof(RawImage)) as RawImage).color.r,(MapImage.GetComponent(typeof(RawImage)) as RawImage).color.g,(MapImage.GetComponent(typeof(RawImage)) as RawImage).color.b, alpha);
+		(MapImage.GetComponent(typeof(RawImage)) as RawImage).color=myNewAlphaColor;
 		for (; i < 6; i++) if (prevwp() != - 1) {
 			WPindex=wpnums[Rindex];
 			break;
@@ -106,8 +106,8 @@ public class WaypointSwitch : MonoBehaviour
 		}else{
 			if (Timer < Delay*0.1f) { //fadeout
 				float alpha=Timer/(Delay*0.1f);
-				Color myNewAlphaColor2 =new Color((MapImage.GetComponent(typeof(RawImage)) as RawImage).color.r,(MapImage.GetComponent(typeof(RawImage)) as RawImage).color.g,(MapImage.GetComponent(typeof(RawImage)) as RawImage).color.b,alpha);
-				(MapImage.GetComponent(typeof(RawImage)) as RawImage).color=myNewAlphaColor2;
+				Color myNewAlphaColor =new Color((MapImage.GetComponent(typeof(RawImage)) as RawImage).color.r,(MapImage.GetComponent(typeof(RawImage)) as RawImage).color.g,(MapImage.GetComponent(typeof(RawImage)) as RawImage).color.b,alpha);
+				(MapImage.GetComponent(typeof(RawImage)) as RawImage).color=myNewAlphaColor;
 			}else if (Timer < Delay*0.9f) {
 				var i=0;
 				for (; i < wptoggles.Length; i++) if (i == WPindex) {
