@@ -51,12 +51,12 @@ public class CameraRotation : MonoBehaviour {
 					JoystickTouchId = -1;
 					int JoyPointXnew = 0;
 					Vector3 temp2 = JoystickPoint.transform.localPosition;
-					float JoyPointXreset = temp2.x = JoyPointXnew;
-					Vector3 screenpos1 = JoystickPoint.transform.localPosition = temp2;
+					temp2.x = JoyPointXnew;
+					JoystickPoint.transform.localPosition = temp2;
 					int JoyPointYnew = 0;
 					Vector3 temp3 = JoystickPoint.transform.localPosition;
-					float JoyPointYreset = temp3.y = JoyPointYnew;
-					Vector3 screenpos3 = JoystickPoint.transform.localPosition = temp3;
+					temp3.y = JoyPointYnew;
+					JoystickPoint.transform.localPosition = temp3;
 					touchJoystick.x = 0;
 					touchJoystick.y = 0;
 				}
@@ -80,45 +80,45 @@ public class CameraRotation : MonoBehaviour {
 		
 		float JoyPointXmove = VirtualJoystick.x * 90;
 		Vector3 temp0 = JoystickPoint.transform.localPosition;
-		float JoyPointX = temp0.x = JoyPointXmove;
-		Vector3 screenpos = JoystickPoint.transform.localPosition = temp0;
+		temp0.x = JoyPointXmove;
+		JoystickPoint.transform.localPosition = temp0;
 		float JoyPointYmove = VirtualJoystick.y * 90;
 		Vector3 temp1 = JoystickPoint.transform.localPosition;
-		float JoyPointY = temp1.y = JoyPointYmove;
-		Vector3 screenpos2 = JoystickPoint.transform.localPosition = temp1;
+		temp1.y = JoyPointYmove;
+		JoystickPoint.transform.localPosition = temp1;
 		
 		float SightY = Sight.localEulerAngles.y + VirtualJoystick.x * 0.6f * CamZoom.fov * Time.deltaTime;
 		Vector3 temp4 = Sight.localEulerAngles;
-		float SightAxisY = temp4.y = SightY;
-		Vector3 screenpos4 = Sight.localEulerAngles = temp4;
+		temp4.y = SightY;
+		Sight.localEulerAngles = temp4;
 		float SightX = Sight.localEulerAngles.x - VirtualJoystick.y * 0.6f * CamZoom.fov * Time.deltaTime;
 		Vector3 temp5 = Sight.localEulerAngles;
-		float SightAxisX = temp5.x = SightX;
-		Vector3 screenpos5 = Sight.localEulerAngles = temp5;
+		temp5.x = SightX;
+		Sight.localEulerAngles = temp5;
 		if (Sight.localEulerAngles.y > 340) {
 			int SightYNew = 340;
 			Vector3 temp6 = Sight.localEulerAngles;
-			float SightAxisYNew = temp6.y = SightYNew;
-			Vector3 screenpos6 = Sight.localEulerAngles = temp6;
+			temp6.y = SightYNew;
+			Sight.localEulerAngles = temp6;
 		}
 		if (Sight.localEulerAngles.y < 200) {
 			int SightYNew = 200;
 			Vector3 temp7 = Sight.localEulerAngles;
-			float SightAxisYNew = temp7.y = SightYNew;
-			Vector3 screenpos7 = Sight.localEulerAngles = temp7;
+			temp7.y = SightYNew;
+			Sight.localEulerAngles = temp7;
 		}
 
 		if (Sight.localEulerAngles.x > 40) {
 			int SightXNew = 40;
 			Vector3 temp8 = Sight.localEulerAngles;
-			float SightAxisXNew = temp8.x = SightXNew;
-			Vector3 screenpos8 = Sight.localEulerAngles = temp8;
+			temp8.x = SightXNew;
+			Sight.localEulerAngles = temp8;
 		}
 		if (Sight.localEulerAngles.x < 2) {
 			int SightXNew = 2;
 			Vector3 temp9 = Sight.localEulerAngles;
-			float SightAxisXNew = temp9.x = SightXNew;
-			Vector3 screenpos9 = Sight.localEulerAngles = temp9;
+			temp9.x = SightXNew;
+			Sight.localEulerAngles = temp9;
 		}
 	}
 	

@@ -29,8 +29,8 @@ public class ChaineddogScript : MonoBehaviour {
 		float angle = Mathf.Atan2(vectorToAnchor.x, vectorToAnchor.z) * 57.3f;
 		float newdir = Mathf.LerpAngle(angle, transform.eulerAngles.y, 1 / (1 + 0.5f * Time.deltaTime));
 		Vector3 temp = transform.eulerAngles;
-		float num2 = temp.y = newdir;
-		Vector3 screenpos = transform.eulerAngles = temp;
+		temp.y = newdir;
+		transform.eulerAngles = temp;
 		transform.Translate(0, 0, V * Time.deltaTime);
 	}
 
@@ -40,8 +40,8 @@ public class ChaineddogScript : MonoBehaviour {
 		float angle = Mathf.Atan2(vectorToTarget.x, vectorToTarget.z) * 57.3f;
 		float newdir = Mathf.LerpAngle(angle, transform.eulerAngles.y, 1 / (1 + 0.5f * Time.deltaTime));
 		Vector3 temp = transform.eulerAngles;
-		float num2 = temp.y = newdir;
-		Vector3 screenpos = transform.eulerAngles = temp;
+		temp.y = newdir;
+		transform.eulerAngles = temp;
 		transform.Translate(0, 0, V * Time.deltaTime);
 	}
 	

@@ -43,7 +43,6 @@ public class HelicopterFlight : MonoBehaviour {
 
 		Vector3 relpos = p - transform.position;
 		WaypointDistance= relpos.magnitude;
-		Quaternion targetrotation = Quaternion.LookRotation(relpos);
 		targetdir = Mathf.LerpAngle(Mathf.Atan2(relpos.x, relpos.z)*57.3f,targetdir,1/(1+20*Time.deltaTime));
 		
 		hgiven = H;		

@@ -105,14 +105,12 @@ public class StatisticsInMenuIndication : MonoBehaviour
 				wptoggles[i].interactable=(i<=10+RankIndex);
 		}
 		if (RankIndex>3) {
-			int tmpInt=1;
-			Color myNewAlphaColor=new Color(wpslot5.color.r,wpslot5.color.g,wpslot5.color.b,tmpInt);
+			Color myNewAlphaColor=new Color(wpslot5.color.r,wpslot5.color.g,wpslot5.color.b,1);
 			wpslot5.color=myNewAlphaColor;
 			WaypointsList.WaypointLimit=5;
 		}
 		if (RankIndex>6) {
-			int tmpInt=1;
-			Color myNewAlphaColor=new Color(wpslot6.color.r,wpslot6.color.g,wpslot6.color.b,tmpInt);
+			Color myNewAlphaColor=new Color(wpslot6.color.r,wpslot6.color.g,wpslot6.color.b,1);
 			wpslot6.color=myNewAlphaColor;
 			WaypointsList.WaypointLimit=6;
 		}
