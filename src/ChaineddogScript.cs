@@ -75,7 +75,7 @@ public class ChaineddogScript : MonoBehaviour {
 		Vector3 Cur = new Vector3();
 		for (int i=1; i<=16; i++) {
 			Cur = Prev;
-			Prev = new Vector3(Mathf.Sin(3.1415927F * i / 8), 0, Mathf.Cos(3.1415927F * i / 8)) * RMax;
+			Prev = new Vector3(Mathf.Sin(Mathf.PI * i / 8), 0, Mathf.Cos(Mathf.PI * i / 8)) * RMax;
 			Gizmos.DrawLine(Anchor.transform.position + Cur, Anchor.transform.position + Prev);
 		}
 		
