@@ -4,7 +4,7 @@ using UnityEngine.UI;
 [System.Serializable]
 public class LoaderADScript : MonoBehaviour {
 
-	public float Delay;
+	public float Delay = 2;
 	float time;
 	public RawImage LogoImage;
 	public RawImage BgImage;
@@ -12,12 +12,6 @@ public class LoaderADScript : MonoBehaviour {
 	bool done;
 
 	// Use this for initialization
-	public LoaderADScript () {
-
-		Delay = 2;
-
-	}
-
     public virtual void Start() {
 
 		done = false;
